@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Common
+{
+    public static int cur_lv = 1;
+}

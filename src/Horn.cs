@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class Horn : MonoBehaviour , IPointerDownHandler,IPointerUpHandler
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        print("down");
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        print("up");
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class Right : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+{
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        print("down");
+
+        GamePlay.Instance.isRight = true;
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        GamePlay.Instance.isRight = false;
+    }
+
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+}

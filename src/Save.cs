@@ -1,0 +1,50 @@
+using System.IO;
+using UnityEngine;
+
+public class Data
+{
+    public bool[] level_lock_data;
+    public bool isTeaching;
+}
+
+public class Save 
+{
+    public static string save_path="Snake_Data.json";
+
+    public static void SavePlaneJson(Data data)
+    {
+        string path;
+        path = Application.persistentDataPath + save_path;
+
+        string json = JsonUtility.ToJson(data, true);
+        File.WriteAllText(path, json);
+    }
+
+    public static Data LoadPlaneJson()
+    {
+        string path = Application.persistentDataPath + save_path;
+
+        if (File.Exists(path))
+        {
+            Data data = JsonUtility.FromJson<Data>(File.ReadAllText(path));
+            Debug.Log(data);
+            return data;
+        }
+        else
+        {
+            Debug.LogError("Save file not found in  " + path);
+            Data data;
+            data = new Data();
+            data.isTeaching = false;
+            data.level_lock_data = new bool[10];
+            data.level_lock_data[0] = true;
+            for (int i = 1; i < data.level_lock_data.Length; i++)
+            {
+                data.level_lock_data[i] = false;
+            }
+
+            SavePlaneJson(data);
+            return data;
+        }
+    }
+}
