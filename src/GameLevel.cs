@@ -119,6 +119,7 @@ public class GameLevel : MonoBehaviour
         int a = (int)float.Parse(nnn);
         data.level_lock_data[a-1] = true;
         Save.SavePlaneJson(data);
+        Common.cur_lv = a;
         SceneManager.LoadScene("Level" + a);
     }
 

@@ -106,6 +106,19 @@ public class GameTests
     }
 
     [Fact]
+    public void ALevelUnlockedByTheVideoAdUnlocksTheOneAfterItWhenWon()
+    {
+        Load("GameLevel");
+        Play("LevelButton 5", "BBB");
+        GameObject.Find("AndroidObj").SendMessage("AdSuccessCallBack", "1");
+        Scenes.Frame();
+        Assert.Equal("Level5", Engine.scene);
+        Play("enter FiveWin", "WinButton 1");
+        Assert.True(Save.LoadPlaneJson().level_lock_data[5]);
+        Assert.Equal("Level6", Engine.scene);
+    }
+
+    [Fact]
     public void BackHomeGoesToTheMenuAfterAnInterstitial()
     {
         Load("GameLevel");
