@@ -38,6 +38,15 @@ public class GameTests
         Save.SavePlaneJson(data);
     }
 
+    static void EnteringStopsTheMusic(string zone, string scene)
+    {
+        SoundManager.Instance.PlayMusic();
+        Load("Level1");
+        Play("enter " + zone);
+        Assert.Equal(scene, Engine.scene);
+        Assert.False(SoundManager.Instance.MusicPlayer.gameObject.activeSelf);
+    }
+
     static void Calls(params string[] expected) => Assert.Equal(expected, AndroidJavaObject.calls);
 
     [Fact]
@@ -238,11 +247,7 @@ public class GameTests
             Play("enter " + zone);
             Assert.Equal("Win", Engine.scene);
         }
-        SoundManager.Instance.PlayMusic();
-        Load("Level1");
-        Play("enter EndPosition");
-        Assert.Equal("Win", Engine.scene);
-        Assert.False(SoundManager.Instance.MusicPlayer.gameObject.activeSelf);
+        EnteringStopsTheMusic("EndPosition", "Win");
     }
 
     [Fact]
@@ -253,11 +258,7 @@ public class GameTests
         Assert.Equal("Level2", Engine.scene);
         Play("speed 1", "wait 1", "enter stop2");
         Assert.Equal("Lose", Engine.scene);
-        SoundManager.Instance.PlayMusic();
-        Load("Level1");
-        Play("enter Lose");
-        Assert.Equal("Lose", Engine.scene);
-        Assert.False(SoundManager.Instance.MusicPlayer.gameObject.activeSelf);
+        EnteringStopsTheMusic("Lose", "Lose");
     }
 
     [Fact]
