@@ -8,7 +8,7 @@ public class GameLevel : MonoBehaviour
     public Text Lab_TiShi;
     public Transform lv;
 
-    string nnn;
+    string level_name;
     // Use this for initialization
     void Start()
     {
@@ -24,7 +24,7 @@ public class GameLevel : MonoBehaviour
 
     public void LevelButton(string name)
     {
-        nnn = name;
+        level_name = name;
         TiShi.SetActive(true);
         Lab_TiShi.text = "aaa";
         switch (name)
@@ -63,19 +63,19 @@ public class GameLevel : MonoBehaviour
     }
     public void BBB()
     {
-        if(nnn!="Infinite")
+        if(level_name!="Infinite")
         {
             AndroidTool.single.Ad2Func();
             Data data = Save.LoadPlaneJson();
             print(data.level_lock_data);
-            if (!data.level_lock_data[(int)float.Parse(nnn) - 1])
+            if (!data.level_lock_data[(int)float.Parse(level_name) - 1])
             {
                 AndroidTool.single.CallAdEvent(AndroidToolEnum.locklevel,UnlockLv);
                 return;
             }
-            Common.cur_lv = (int)float.Parse(nnn);
+            Common.cur_lv = (int)float.Parse(level_name);
         }
-        switch (nnn)
+        switch (level_name)
         {
             case "1":
                 SceneManager.LoadScene("Level1");
@@ -116,11 +116,11 @@ public class GameLevel : MonoBehaviour
     public void UnlockLv()
     {
         Data data = Save.LoadPlaneJson();
-        int a = (int)float.Parse(nnn);
-        data.level_lock_data[a-1] = true;
+        int level = (int)float.Parse(level_name);
+        data.level_lock_data[level-1] = true;
         Save.SavePlaneJson(data);
-        Common.cur_lv = a;
-        SceneManager.LoadScene("Level" + a);
+        Common.cur_lv = level;
+        SceneManager.LoadScene("Level" + level);
     }
 
     public void BackHome()

@@ -24,10 +24,10 @@ public class SoundManager : MonoBehaviour
     //播放特效声音
     public void PlaySound(string name)
     {
-        AudioClip MusicSoundall = Resources.Load<AudioClip>("Music/" + name);
-        this.SoundPlayer.clip = MusicSoundall;
+        AudioClip clip = Resources.Load<AudioClip>("Music/" + name);
+        this.SoundPlayer.clip = clip;
 
-        SoundPlayer.PlayOneShot(MusicSoundall);
+        SoundPlayer.PlayOneShot(clip);
     }
     //暂停特效声音
     public void StopSound()
