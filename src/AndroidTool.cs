@@ -56,23 +56,22 @@ public class AndroidTool : MonoBehaviour
     }
     private static string objName="AndroidObj";
     private static string gameVideo1="GameVideo1";
-    private static string gameVideo2="ChaPing";
+    private static string chaPing="ChaPing";
     /*
     *视频广告1
     */
     private void Ad1Func(AndroidToolEnum i = AndroidToolEnum.None)
     {
-        int an = (int)i;
         Debug.Log(string.Format("视频广告{0}",i));
-        jo.Call(gameVideo1,an.ToString());
+        jo.Call(gameVideo1,((int)i).ToString());
     }
     /*
     *插屏广告
     */
     public void Ad2Func()
     {
-        Debug.Log(string.Format("插屏广告"));
-        jo.Call(gameVideo2);
+        Debug.Log("插屏广告");
+        jo.Call(chaPing);
     }
     /*
     *客服
@@ -118,6 +117,6 @@ public class AndroidTool : MonoBehaviour
     /// <param name="callBack">调用方法</param>
     public void RemoveEvent(AndroidToolEnum type, AdCallBack callBack)
     {
-        actions[(int)type] = (AdCallBack)System.Delegate.Remove(actions[(int)type], callBack);
+        actions[(int)type] = System.Delegate.Remove(actions[(int)type], callBack);
     }
 }
