@@ -32,7 +32,7 @@ public class GamePlay : MonoBehaviour
 
 
 
-    public Transform Train;      //训练
+    public Transform Train;      //火车
     public float Speed = 0.2f;      //移动的速度
     public float Max_speed;
     public Slider ValueSpeed;

@@ -13,8 +13,7 @@ public class Save
 
     public static void SavePlaneJson(Data data)
     {
-        string path;
-        path = Application.persistentDataPath + save_path;
+        string path = Application.persistentDataPath + save_path;
 
         string json = JsonUtility.ToJson(data, true);
         File.WriteAllText(path, json);
@@ -33,8 +32,7 @@ public class Save
         else
         {
             Debug.LogError("Save file not found in  " + path);
-            Data data;
-            data = new Data();
+            Data data = new Data();
             data.isTeaching = false;
             data.level_lock_data = new bool[10];
             data.level_lock_data[0] = true;
